@@ -58,10 +58,8 @@ namespace Soneta.Business.UI
     {
         public ActionAttribute(string path)
         {
-            Path = path;
         }
 
-        public string Path { get; }
         public ActionMode Mode { get; set; }
     }
 }
