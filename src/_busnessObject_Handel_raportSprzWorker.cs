@@ -263,6 +263,7 @@ namespace Dravevan.RaportSprzZak
                 }
                 else
                 {
+                    last_wiersz = arkusz.LastCellUsed().Address.RowNumber;
                     arkusz.Cell(last_wiersz + 1, 1).Value = "brak pozycji na dokumencie sprzedazy";
                 }
                 return "";
@@ -434,16 +435,20 @@ namespace Dravevan.RaportSprzZak
         {
             get
             {
-                // LINQ Max throws on an empty sequence, so this needs at least one position in
-                // Poz_sprz.
-                return Poz_sprz.Max(p => p.max_il_zaplat_zak);
+                // Returns 0 for a document without positions, as Poz_sprz.max_il_zaplat_zak does
+                // for a position without turnovers.
+                if (Poz_sprz != null && Poz_sprz.Count > 0)
+                    return Poz_sprz.Max(p => p.max_il_zaplat_zak);
+                else return 0;
             }
         }
         public int max_il_zaplat_sprz
         {
             get
             {
-                return Poz_sprz.Max(p => p.max_il_zaplat_sprz);
+                if (Poz_sprz != null && Poz_sprz.Count > 0)
+                    return Poz_sprz.Max(p => p.max_il_zaplat_sprz);
+                else return 0;
             }
         }
     public List<Poz_sprz> Poz_sprz = new List<Poz_sprz>();

@@ -81,18 +81,18 @@ namespace RaportSprzZak.Tests
         }
 
         [Fact]
-        public void pozycja_bez_obrotu_i_obrot_bez_dokumentu_zakupu()
+        public void pozycja_bez_obrotu_obrot_bez_dokumentu_zakupu_i_dokument_bez_pozycji()
         {
             DokumentHandlowy fs = faktura("FS/1", "Budowa", rozliczenie(5, new Currency(1230m), new Currency(1230m), 1));
             pozycja(fs, 1, new Currency(1000m), new Obrot { Ilosc = 1 });
             pozycja(fs, 1, new Currency(300m));
 
-            IXLWorksheet arkusz = raport(fs).arkusz;
+            IXLWorksheet arkusz = raport(fs, faktura("FS/2", "Nowak")).arkusz;
 
             Assert.Equal("Blacha stalowa|Budowa||FS/1|2026-12-01|1|PLN|1|1000.00 PLN|1000.00 PLN|1230.00 PLN|2026-12-15"
                 + "|2026-12-05|PLN|1|1230.00 PLN|1230.00 PLN"
                 + "|||||0||0|||||0.00 PLN|brak dokumentu zakupu", wiersz(arkusz, 4));
-            Assert.Equal("brak obrotu towarów", tekst(arkusz.Cell("A5")));
+            Assert.Equal(new[] { "brak obrotu towarów", "brak pozycji na dokumencie sprzedazy" }, new[] { "A5", "A6" }.Select(a => tekst(arkusz.Cell(a))));
         }
 
         [Fact]
