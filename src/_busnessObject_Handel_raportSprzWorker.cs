@@ -87,7 +87,7 @@ namespace Dravevan.RaportSprzZak
             }
             catch (Exception ex)
             {
-                Trace.WriteLine(String.Format("Wystąpił bład: \n{0} \n{1}", ex.Message, ex.Source.ToString()), "Raport");
+                Trace.WriteLine(String.Format("Wystąpił bład: \n{0} \n{1}", ex.Message, ex.Source), "Raport");
             }
             finally
             {
@@ -139,8 +139,8 @@ namespace Dravevan.RaportSprzZak
                                 int w_akt = arkusz.LastCellUsed().Address.RowNumber + 1;
 
                                 arkusz.Cell(w_akt, 1).Value = z.nazwa_towaru;
-                                arkusz.Cell(w_akt, 2).Value = dok_s.Nabywca; ;
-                                arkusz.Cell(w_akt, 3).Value = dok_s.Nr_kontraktu.ToString();
+                                arkusz.Cell(w_akt, 2).Value = dok_s.Nabywca;
+                                arkusz.Cell(w_akt, 3).Value = dok_s.Nr_kontraktu;
                                 arkusz.Cell(w_akt, 4).Value = dok_s.Nr_Fv_sprz;
                                 arkusz.Cell(w_akt, 5).Value = dok_s.Data_fv_sprz;
                                 arkusz.Cell(w_akt, 6).Value = j.Ilosc;
@@ -203,7 +203,7 @@ namespace Dravevan.RaportSprzZak
                                 kol++;
                                 arkusz.Cell(w_akt, kol + 1).Value = j.Dostawca;
                                 if (j.Nr_kontraktu_dostawca != null)
-                                    arkusz.Cell(w_akt, kol + 2).Value = j.Nr_kontraktu_dostawca.ToString();
+                                    arkusz.Cell(w_akt, kol + 2).Value = j.Nr_kontraktu_dostawca;
                                 arkusz.Cell(w_akt, kol + 3).Value = j.Nr_fv_Zak;
                                 arkusz.Cell(w_akt, kol + 4).Value = j.Data_FV_Zak;
                                 arkusz.Cell(w_akt, kol + 5).Value = j.Ilosc_zak;
