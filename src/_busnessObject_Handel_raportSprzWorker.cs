@@ -194,7 +194,7 @@ namespace Dravevan.RaportSprzZak
                                     }
                                     arkusz.Cell(w_akt, kol + 1).Value = k;
                                 }
-                                catch (Exception e)
+                                catch (Exception)
                                 {
                                     arkusz.Cell(w_akt, kol + 1).Value = "Kwoty w różnyh walutach";
                                 }
@@ -250,7 +250,7 @@ namespace Dravevan.RaportSprzZak
                                     // purchase payments this line has.
                                     arkusz.Cell(w_akt, lastColumn - 1).Value = k;
                                 }
-                                catch (Exception e)
+                                catch (Exception)
                                 {
                                     arkusz.Cell(w_akt, lastColumn - 1).Value = "Kwoty w różnyh walutach";
                                 }
