@@ -366,8 +366,7 @@ namespace Dravevan.RaportSprzZak
             arkusz.Cell(first_row, kol_il + 10).Value = "Wartość brutto";
             arkusz.Cell(first_row, kol_il + 11).Value = "Data płatności faktury";
 
-            // The merge starts at kol_il, so it also merges the sales sum column, which has not
-            // yet been merged in its own step.
+            // The merge starts at kol_il, so it merges the sales sum column a second time.
             for (int i = kol_il; i < kol_il + 12; i++)
             {
                 arkusz.Range(arkusz.Cell(first_row, i), arkusz.Cell(first_row + 1, i))
