@@ -118,7 +118,7 @@ namespace RaportSprzZak.Tests
         /// </summary>
         static (string komunikat, IXLWorksheet arkusz) raport(params DokumentHandlowy[] dokumenty)
         {
-            WorkerAttribute rejestracja = typeof(MyParams).Assembly.GetCustomAttributes<WorkerAttribute>().Single(w => w.DataType == typeof(DokumentHandlowy));
+            WorkerAttribute rejestracja = typeof(Handel_raportSprzWorker).Assembly.GetCustomAttributes<WorkerAttribute>().Single(w => w.DataType == typeof(DokumentHandlowy));
             Handel_raportSprzWorker worker = (Handel_raportSprzWorker)Activator.CreateInstance(rejestracja.WorkerType);
             worker.dokumenty = dokumenty;
             string komunikat = worker.ToDo();
